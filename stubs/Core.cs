@@ -193,15 +193,9 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start", null);
             }
-            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
-            {
-                Call(b, "FixedUpdate", null);
-            }
+            Broadcast("FixedUpdate");
             Physics2D.Step();
-            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
-            {
-                Call(b, "Update", null);
-            }
+            Broadcast("Update");
             foreach (var timer in timers.Where(t => t.due <= time + 1e-6).ToList())
             {
                 timers.Remove(timer);
@@ -211,6 +205,14 @@ namespace UnityEngine
             Input.pressed.Clear();
             if (pending is int next)
                 Load(next);
+        }
+
+        static void Broadcast(string method)
+        {
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
+            {
+                Call(b, method, null);
+            }
         }
 
         internal static void After(float delay, GameObject owner, Action act)

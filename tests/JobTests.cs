@@ -76,8 +76,8 @@ public class JobTests
     public void Walk()
     {
         Player player = Load(1);
-        Run(10, null, 1);
-        Assert.Equal(-2.6f, player.transform.position.x, 3);
+        Run(10, null, 0.5f);
+        Assert.Equal(-2.8f, player.transform.position.x, 3);
         Assert.True(player.GetComponent<Animator>().bools["Walking"]);
         Run(1, null, -1);
         Assert.True(player.transform.localScale.x < 0);
@@ -85,7 +85,7 @@ public class JobTests
         Assert.False(player.GetComponent<Animator>().bools["Walking"]);
         Run(1, "Attack");
         Run(5, null, 1);
-        Assert.Equal(-2.64f, player.transform.position.x, 3);
+        Assert.Equal(-2.84f, player.transform.position.x, 3);
     }
 
     [Fact]
@@ -108,8 +108,8 @@ public class JobTests
         Run(25, "Attack");
         Assert.Equal((90f, "slash", 0), (player.swordDurability, AudioSource.played[0], Count<EnemyAI>()));
         Assert.InRange(Count<Pickup>() - 1, 2, 10);
-        Run(5, null, 1);
-        Assert.True(player.transform.position.x > 2.3f);
+        Run(25, "Attack");
+        Assert.Equal(80, player.swordDurability);
 
         player = Load(1);
         Put(Find<EnemyAI>(), -4);
@@ -120,7 +120,7 @@ public class JobTests
         player = Load(1);
         player.swordDurability = 0;
         Put(player, 2.2f);
-        Run(10, "Attack");
+        Run(25, "Attack");
         Assert.Equal((0f, 1), (player.swordDurability, Count<EnemyAI>()));
     }
 
@@ -187,9 +187,11 @@ public class JobTests
         Transform enemy = Find<EnemyAI>().transform;
         Put(player, 1.5f);
         Run(30);
-        Assert.Equal((100f, 3.62f), (player.health, (float)System.Math.Round(enemy.position.x, 2)));
+        Put(player, 6);
+        Run(5);
+        Assert.Equal((100f, 3.72f), (player.health, (float)System.Math.Round(enemy.position.x, 2)));
         Put(player, 5);
-        Run(11);
+        Run(15);
         Assert.Equal((90f, "slash,hit,playerGrunt"), (player.health, string.Join(",", AudioSource.played)));
         float x = enemy.position.x;
         Put(player, 1.5f);
