@@ -99,20 +99,23 @@ namespace UnityEngine
                 Vector2 v = body.velocity + new Vector2(0, gravity * Time.deltaTime);
                 body.transform.position += (Vector3)(v * Time.deltaTime);
                 Collider2D box = body.GetComponent<Collider2D>();
-                foreach (Collider2D other in colliders.Where(c => box && !box.isTrigger && !c.isTrigger && c.gameObject != body.gameObject))
+                if (box && !box.isTrigger)
                 {
-                    float dx = Overlap(box, other, 0), dy = Overlap(box, other, 1);
-                    if (dx <= 0 || dy <= 0)
-                        continue;
-                    if (dx < dy)
+                    foreach (Collider2D other in colliders.Where(c => !c.isTrigger && c.gameObject != body.gameObject))
                     {
-                        body.transform.position += new Vector3(box.Min(0) < other.Min(0) ? -dx : dx, 0, 0);
-                        v.x = 0;
-                    }
-                    else
-                    {
-                        body.transform.position += new Vector3(0, box.Min(1) < other.Min(1) ? -dy : dy, 0);
-                        v.y = 0;
+                        float dx = Overlap(box, other, 0), dy = Overlap(box, other, 1);
+                        if (dx <= 0 || dy <= 0)
+                            continue;
+                        if (dx < dy)
+                        {
+                            body.transform.position += new Vector3(box.Min(0) < other.Min(0) ? -dx : dx, 0, 0);
+                            v.x = 0;
+                        }
+                        else
+                        {
+                            body.transform.position += new Vector3(0, box.Min(1) < other.Min(1) ? -dy : dy, 0);
+                            v.y = 0;
+                        }
                     }
                 }
                 body.velocity = v;
