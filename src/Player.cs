@@ -24,6 +24,9 @@ public class Player : MonoBehaviour
     bool isAttacking;
     bool flipped;
     public GameObject pickupOBJ;
+    bool jumpPressed;
+    bool attackPressed;
+    bool repairPressed;
 
     private void Start()
     {
@@ -42,6 +45,14 @@ public class Player : MonoBehaviour
 
         isAttacking = false;
 
+    }
+
+    // Presses are held until the next physics step reads them.
+    private void Update()
+    {
+        jumpPressed |= Input.GetButtonDown("Jump");
+        attackPressed |= Input.GetButtonDown("Attack");
+        repairPressed |= Input.GetButtonDown("Repair");
     }
 
     private void FixedUpdate()
@@ -73,8 +84,7 @@ public class Player : MonoBehaviour
         }
             
 
-        // GetButtonDown inside FixedUpdate can miss presses that fall between physics steps.
-        if(Input.GetButtonDown("Jump") && !isJumping && !isAttacking)
+        if(jumpPressed && !isJumping && !isAttacking)
         {
             rb.AddForce(new Vector2(0, jumpForce));
             isJumping = true;
@@ -83,17 +93,18 @@ public class Player : MonoBehaviour
 
 
         // At zero durability the sword cannot swing until repaired.
-        if(Input.GetButtonDown("Attack") && !isAttacking && swordDurability > 0)
+        if(attackPressed && !isAttacking && swordDurability > 0)
         {
             anim.SetTrigger("Attack");
             isAttacking = true;
 
         }
 
-        if(Input.GetButtonDown("Repair"))
+        if(repairPressed)
         {
             Repair();
         }
+        jumpPressed = attackPressed = repairPressed = false;
 
         if (health <= 0)
         {

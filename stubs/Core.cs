@@ -185,7 +185,8 @@ namespace UnityEngine
             scene.Remove(prefab);
         }
 
-        public static void Step()
+        // false: a rendered frame with no physics step in it.
+        public static void Step(bool physics = true)
         {
             time += Time.deltaTime;
             foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started))
@@ -193,8 +194,11 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start", null);
             }
-            Broadcast("FixedUpdate");
-            Physics2D.Step();
+            if (physics)
+            {
+                Broadcast("FixedUpdate");
+                Physics2D.Step();
+            }
             Broadcast("Update");
             foreach (var timer in timers.Where(t => t.due <= time + 1e-6).ToList())
             {

@@ -18,14 +18,14 @@ public class JobTests
         return Find<Player>();
     }
 
-    static void Run(int frames, string press = null, float horizontal = 0)
+    static void Run(int frames, string press = null, float horizontal = 0, bool pressBetweenSteps = false)
     {
         Input.axes["Horizontal"] = horizontal;
         if (press != null)
             Input.pressed.Add(press);
         for (int i = 0; i < frames; i++)
         {
-            Engine.Step();
+            Engine.Step(!pressBetweenSteps || i > 0);
         }
     }
 
@@ -83,7 +83,7 @@ public class JobTests
         Assert.True(player.transform.localScale.x < 0);
         Run(1);
         Assert.False(player.GetComponent<Animator>().bools["Walking"]);
-        Run(1, "Attack");
+        Run(2, "Attack");
         Run(5, null, 1);
         Assert.Equal(-2.84f, player.transform.position.x, 3);
     }
@@ -93,10 +93,10 @@ public class JobTests
     {
         Player player = Load(1);
         Run(5, "Jump");
-        Run(1, "Jump");
+        Run(2, "Jump");
         Assert.True(player.GetComponent<Rigidbody2D>().velocity.y < 3);
         Run(60);
-        Run(5, "Jump");
+        Run(6, "Jump", pressBetweenSteps: true);
         Assert.True(player.transform.position.y > 0.7f);
     }
 
@@ -105,7 +105,7 @@ public class JobTests
     {
         Player player = Load(1);
         Put(player, 2.2f);
-        Run(25, "Attack");
+        Run(26, "Attack", pressBetweenSteps: true);
         Assert.Equal((90f, "slash", 0), (player.swordDurability, AudioSource.played[0], Count<EnemyAI>()));
         Assert.InRange(Count<Pickup>() - 1, 2, 10);
         Run(25, "Attack");
@@ -138,10 +138,10 @@ public class JobTests
     {
         Player player = Load(1);
         player.materials = 1;
-        Run(1, "Repair");
+        Run(2, "Repair");
         Assert.Equal((100f, 1f, 2f), (player.swordDurability, player.materials, player.requiredMaterials));
         player.materials = 5;
-        Run(1, "Repair");
+        Run(2, "Repair", pressBetweenSteps: true);
         Assert.Equal((110f, 3f, "repair"), (player.swordDurability, player.materials, AudioSource.played[0]));
         Assert.InRange(player.requiredMaterials, 4, 5);
     }
