@@ -134,7 +134,7 @@ public class Player : MonoBehaviour
             Collider2D[] colliders = Physics2D.OverlapCircleAll(transform.position + gizmosLocation, 0.7f);
             for (int i = 0; i < colliders.Length; i++)
             {
-                if (colliders[i].tag == ("Enemy"))
+                if (colliders[i].tag == "Enemy")
                 {
                     Vector3 pos = colliders[i].gameObject.transform.position;
                     Destroy(colliders[i].gameObject);
@@ -159,7 +159,7 @@ public class Player : MonoBehaviour
             Collider2D[] colliders = Physics2D.OverlapCircleAll(new Vector2(transform.position.x - 0.4f, transform.position.y), 0.5f);
             for (int i = 0; i < colliders.Length; i++)
             {
-                if (colliders[i].tag == ("Enemy"))
+                if (colliders[i].tag == "Enemy")
                 {
                     // This facing awards one material directly instead of spawning pickups.
                     Destroy(colliders[i].gameObject);
