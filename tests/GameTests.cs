@@ -6,8 +6,8 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, through the scenes as the example builds them.
-public class JobTests
+// One test a feature of the game, through the scenes as the example builds them.
+public class GameTests
 {
     static Player Load(int index)
     {
